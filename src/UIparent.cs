@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIparent : MonoBehaviour {
+	public void MoveInGUI () {
+		gameObject.SetActive(true);
+	}
+}
