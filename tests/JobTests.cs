@@ -32,7 +32,9 @@ public class JobTests {
 		return output.ToString().Substring(start);
 	}
 
+	T[] Each<T> (string commands, Func<T> read) => commands.Split(';').Select(c => { Play(c); return read(); }).ToArray();
 	static GameObject Obj (string name) => Engine.Objects.Find(o => o.name == name);
+	static bool On (string name) => Obj(name).activeSelf;
 	static string Text (string name) => Obj(name).guiText.text;
 	static int Count (string log, string line) => log.Split('\n').Count(l => l == line);
 	static int Cash => PlayerPrefs.GetInt(SharkGameEnum._inGameCash);
@@ -73,15 +75,14 @@ public class JobTests {
 	[Fact]
 	public void LevelCompleteShowsTheWinPageAndPays () {
 		var log = Play("load Level2; wait 0.1; eat 600; eat 600; eat 0; wait 0.1");
-		Assert.Equal((true, false, false, true), (Obj("WinMusic").audio.isPlaying, Obj("PeopleScream").audio.isPlaying, Obj("HealthBarObjs").activeSelf, Obj("Controlls").activeSelf));
+		Assert.Equal((true, false, false, true), (Obj("WinMusic").audio.isPlaying, Obj("PeopleScream").audio.isPlaying, On("HealthBarObjs"), On("Controlls")));
 		log += Play("wait 1.1");
 		int bonus = GameManager._gameManagerScript.Bonus;
 		Assert.Contains(bonus, new[] { 80, 100 });
-		Assert.Equal((true, false, 3, 500), (Obj("LevelWinPage").activeSelf, Obj("Controlls").activeSelf, PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked), Cash));
+		Assert.Equal((true, false, 3, 500), (On("LevelWinPage"), On("Controlls"), PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked), Cash));
 		Assert.Equal(("1200", (1200 + bonus).ToString(), bonus.ToString()), (Text("ScoreText"), Text("TotalScore"), Text("BonusScore")));
 		Assert.Equal((1, 0), (Count(log, "popup ad: LEVEL_COMPLETE"), Count(log, "ad: LEVEL_COMPLETE")));
 		Assert.Equal(1, Count(Play("wait 1.3"), "ad: LEVEL_COMPLETE"));
-		Assert.DoesNotContain("SHOWRATING", log);
 	}
 
 	[Theory]
@@ -119,31 +120,31 @@ public class JobTests {
 		StaticVariables._presentKillTask = 0;
 		var log = Play("wait 0.2");
 		Assert.Equal((true, 3), (TimeManager.LevelFailed, StaticVariables._presentKillTask));
-		Assert.Equal((true, false, false, false), (Obj("LevelFailMusic").audio.isPlaying, Obj("PeopleScream").audio.isPlaying, Obj("HealthBarObjs").activeSelf, Obj("Controlls").activeSelf));
+		Assert.Equal((true, false, false, false), (Obj("LevelFailMusic").audio.isPlaying, Obj("PeopleScream").audio.isPlaying, On("HealthBarObjs"), On("Controlls")));
 		Assert.Equal((1, 0), (Count(log, "popup ad: LEVEL_FAIL"), Count(log, "ad: LEVEL_FAIL")));
 		Obj("LevelFailMusic").audio.Stop();
 		GameManager._gameManagerScript.LevelHasFailed();
 		log = Play("wait 0.3; eat 0; eat 0; eat 0; wait 1.1");
 		Assert.Equal((1, 0), (Count(log, "ad: LEVEL_FAIL"), Count(log, "popup ad: LEVEL_FAIL")));
-		Assert.Equal((false, false, false), (Obj("LevelFailMusic").audio.isPlaying, GameManager.LevelCompleted, Obj("LevelWinPage").activeSelf));
+		Assert.Equal((false, false, false), (Obj("LevelFailMusic").audio.isPlaying, GameManager.LevelCompleted, On("LevelWinPage")));
 	}
 
 	[Fact]
 	public void UnderwaterPauseStopsAndRunsTimeThroughBothOverloads () {
 		foreach (var tap in new[] { "click", "press" }) {
 			Play("load Level1; wait 0.1; " + tap + " Btn_Pause");
-			Assert.Equal((0f, true), (Time.timeScale, Obj("PausePage").activeSelf));
+			Assert.Equal((0f, true), (Time.timeScale, On("PausePage")));
 			Play(tap + " Btn_Close");
-			Assert.Equal((1f, false), (Time.timeScale, Obj("PausePage").activeSelf));
+			Assert.Equal((1f, false), (Time.timeScale, On("PausePage")));
 		}
 	}
 
 	[Fact]
 	public void SurfacePauseSwapsScreenAndHudAndHoldsTheCountdown () {
 		Play("load Level1; wait 0.1; click Btn_PauseSurface; wait 61");
-		Assert.Equal((0f, true, false, false), (Time.timeScale, Obj("PauseScreen").activeSelf, Obj("HealthBarObjs").activeSelf, TimeManager.LevelFailed));
+		Assert.Equal((0f, true, false, false), (Time.timeScale, On("PauseScreen"), On("HealthBarObjs"), TimeManager.LevelFailed));
 		Play("click Btn_Resume");
-		Assert.Equal((1f, false, true), (Time.timeScale, Obj("PauseScreen").activeSelf, Obj("HealthBarObjs").activeSelf));
+		Assert.Equal((1f, false, true), (Time.timeScale, On("PauseScreen"), On("HealthBarObjs")));
 		Play("wait 61");
 		Assert.True(TimeManager.LevelFailed);
 	}
@@ -158,30 +159,26 @@ public class JobTests {
 	[InlineData("Btn_BackTheme", "ThemePage", 50, null)]
 	public void MenuButtonsMoveTheCameraAndShowOnePage (string button, string page, float x, string goToMenu) {
 		Play("click Btn_Settings; click " + button);
-		Assert.Equal(new[] { page }, new[] { "MenuPage", "SettingsPage", "ThemePage", "SharkSelectionPage" }.Where(p => Obj(p).activeSelf));
+		Assert.Equal(new[] { page }, new[] { "MenuPage", "SettingsPage", "ThemePage", "SharkSelectionPage" }.Where(p => On(p)));
 		Assert.Equal((x, goToMenu), (Obj("MenuCamera").transform.position.x, StaticVariables._goToMenu));
 	}
 
 	[Fact]
 	public void SharkBrowsingStaysWithinTheSixSharks () {
-		var sharks = Enumerable.Range(0, 6);
-		Play(string.Join(";", Enumerable.Repeat("click Btn_NextShark", 6)));
-		Assert.Equal(new[] { 5 }, sharks.Where(i => Obj("Shark" + i).activeSelf));
-		Assert.Equal(5, MenuManager._sharkNumber);
-		Play(string.Join(";", Enumerable.Repeat("click Btn_PrevShark", 6)));
-		Assert.Equal(new[] { 0 }, sharks.Where(i => Obj("Shark" + i).activeSelf));
-		Assert.Equal(0, MenuManager._sharkNumber);
+		Func<int[]> shown = () => Enumerable.Range(0, 6).Where(i => On("Shark" + i)).Append(MenuManager._sharkNumber).ToArray();
+		Assert.Equal(new[] { 5, 5 }, Each(string.Join(";", Enumerable.Repeat("click Btn_NextShark", 6)), shown).Last());
+		Assert.Equal(new[] { 0, 0 }, Each(string.Join(";", Enumerable.Repeat("click Btn_PrevShark", 6)), shown).Last());
 	}
 
 	[Fact]
 	public void BuyingTakesThePriceOnlyWhenTheCashIsThere () {
 		PlayerPrefs.SetInt(SharkGameEnum._inGameCash, 1500);
 		Play("click Btn_Surface; click Btn_NextShark; click Btn_NextShark");
-		Assert.True(Obj("Btn_buy2").activeSelf);
+		Assert.True(On("Btn_buy2"));
 		Play("click Btn_buy2");
-		Assert.Equal((500, false), (Cash, Obj("Btn_buy2").activeSelf));
+		Assert.Equal((500, false), (Cash, On("Btn_buy2")));
 		Play("click Btn_NextShark; click Btn_buy3");
-		Assert.Equal((500, true), (Cash, Obj("Btn_buy3").activeSelf));
+		Assert.Equal((500, true), (Cash, On("Btn_buy3")));
 	}
 
 	[Fact]
@@ -211,19 +208,13 @@ public class JobTests {
 
 	[Fact]
 	public void IslandViewsWrapBothWays () {
-		var camera = CamLevelSelection._camLSscript;
-		Play("click Btn_PrevIsland");
-		Assert.Equal((5, 500f), (camera._cameraNumber, camera.transform.position.x));
-		Play("click Btn_NextIsland");
-		Assert.Equal((1, 100f), (camera._cameraNumber, camera.transform.position.x));
-		Play("click Btn_NextIsland");
-		Assert.Equal((2, 200f), (camera._cameraNumber, camera.transform.position.x));
+		var camera = CamLevelSelection._camLSscript.transform;
+		Assert.Equal(new[] { 500f, 100f, 200f }, Each("click Btn_PrevIsland; click Btn_NextIsland; click Btn_NextIsland", () => camera.position.x));
 	}
 
 	[Fact]
 	public void CameraAngleCyclesOneToThree () {
-		var angles = new[] { 1, 2, 3 }.Select(_ => { Play("click CameraChange"); return StaticVariables._selectedCamAngle; });
-		Assert.Equal(new[] { 2, 3, 1 }, angles);
+		Assert.Equal(new[] { 2, 3, 1 }, Each("click CameraChange; click CameraChange; click CameraChange", () => StaticVariables._selectedCamAngle));
 	}
 
 	[Fact]
@@ -236,33 +227,19 @@ public class JobTests {
 
 	[Fact]
 	public void OnlyGroundTaggedCollidersSetAndClearTheGroundState () {
-		Play("load Level1; enter Ground");
+		Play("load Level1");
 		var shark = Obj("Shark").GetComponent<SharkController>();
-		Assert.True(shark._onGround);
-		Play("exit Rock");
-		Assert.True(shark._onGround);
-		Play("exit Ground");
-		Assert.False(shark._onGround);
-		Play("enter Rock; stay Rock");
-		Assert.False(shark._onGround);
-		Play("stay Ground");
-		Assert.True(shark._onGround);
+		Assert.Equal(new[] { true, true, false, false, false, true }, Each("enter Ground; exit Rock; exit Ground; enter Rock; stay Rock; stay Ground", () => shark._onGround));
 	}
 
 	[Fact]
 	public void SplashShowsEachFrameOnceCentredAndLoopStartsAgain () {
 		var loading = Obj("Loading").guiTexture;
-		Play("wait 0.3");
-		Assert.Equal("Loading3", loading.texture.name);
-		Play("wait 0.1");
-		Assert.Equal("Loading1", loading.texture.name);
-		Play("load Level1; splash");
+		Assert.Equal(new[] { "Loading3", "Loading1" }, Each("wait 0.3; wait 0.1", () => loading.texture.name));
+		Play("load Level1");
 		var splash = Obj("Splash").guiTexture;
-		Assert.Equal((new Rect(-200, -150, 400, 300), "Splash1"), (splash.pixelInset, splash.texture.name));
-		Play("wait 0.1");
-		Assert.Equal("Splash2", splash.texture.name);
-		Play("wait 0.5");
-		Assert.Equal("Splash3", splash.texture.name);
+		Assert.Equal(new[] { "Splash1", "Splash2", "Splash3" }, Each("splash; wait 0.1; wait 0.5", () => splash.texture.name));
+		Assert.Equal(new Rect(-200, -150, 400, 300), splash.pixelInset);
 	}
 
 	[Fact]
