@@ -43,7 +43,7 @@ namespace UnityEngine {
 		public GUITexture guiTexture => GetComponent<GUITexture>();
 		public void SetActive (bool value) => activeSelf = value;
 		public T AddComponent<T> () where T : Component, new() {
-			var component = new T { gameObject = this, name = name };
+			var component = new T { gameObject = this };
 			components.Add(component);
 			Engine.Call(component, "OnEnable");
 			return component;
