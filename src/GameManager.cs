@@ -47,7 +47,7 @@ public class GameManager : MonoBehaviour
 			_levelFailMusic = GameObject.FindGameObjectWithTag("LevelFailMusic").audio;
 			_winMusic = GameObject.FindGameObjectWithTag("WinMusic").audio;	
 			// Read before _presentKillTask is changed below, so it holds the previous level's
-			// target.
+			// target, unless the mission limit below resets both to 3.
 			_prevTask =  StaticVariables._presentKillTask;
 		
 			gameHUD  = GameObject.Find("HealthBarObjs");
@@ -58,6 +58,7 @@ public class GameManager : MonoBehaviour
 					if((StaticVariables._presentKillTask >= 12)) //Mission limit
 						{
 							StaticVariables._presentKillTask = 3;
+							_prevTask = StaticVariables._presentKillTask;
 						}
 				// Integer Random.Range excludes the maximum, and the post-increment passes the old
 				// _prevTask as the minimum. For example, _prevTask 5 and _limitInc 9 give a target

@@ -37,7 +37,7 @@ public class GuiTextureAnimation : MonoBehaviour {
 			
 			yield return new WaitForSeconds(delay);
 		}
-		if(loopAnim)
+		if(loopAnim && _loading.Length > 0)
 		{
 			// Looping restarts the coroutine once every frame has shown.
 			StartCoroutine("ChangeTexture");

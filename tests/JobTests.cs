@@ -56,10 +56,15 @@ public class JobTests {
 		Play("load Level1; wait 0.1");
 		Assert.InRange(GameManager._gameManagerScript.LevelTarget, 5, 8);
 		Assert.Equal((10, GameManager._gameManagerScript.LevelTarget), (StaticVariables._limitInc, StaticVariables._presentKillTask));
-		StaticVariables._presentKillTask = 14;
 		StaticVariables._limitInc = 15;
-		Play("load Level1; wait 0.1");
-		Assert.Equal((14, 15), (GameManager._gameManagerScript.LevelTarget, StaticVariables._limitInc));
+		var afterLimit = Enumerable.Range(0, 20).Select(i => {
+			StaticVariables._presentKillTask = 14;
+			Play("load Level1; wait 0.1");
+			return GameManager._gameManagerScript.LevelTarget;
+		}).ToArray();
+		Assert.All(afterLimit, target => Assert.InRange(target, 3, 14));
+		Assert.Contains(afterLimit, target => target < 12);
+		Assert.Equal(15, StaticVariables._limitInc);
 		StaticVariables._retryMission = true;
 		StaticVariables._presentKillTask = 7;
 		Play("load Level1; wait 0.1");
