@@ -167,7 +167,7 @@ public class GameManager : MonoBehaviour
 	private void LevelCompleteUI () {
 			_LevelWinPage.MoveInGUI();			
 			// Integer Random.Range(4,6) yields 4 or 5, so level 3 gives a bonus of 120 or 150.
-			Bonus = (CurrentLevel * 10) * Mathf.RoundToInt(Random.Range(4,6));
+			Bonus = (CurrentLevel * 10) * Random.Range(4,6);
 			PlayerPrefs.SetInt("TotalScore",PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("LevelScore") +Bonus);
 			ScoreText.text = PlayerPrefs.GetInt("LevelScore").ToString();
 			TotalScore.text = PlayerPrefs.GetInt("TotalScore").ToString();

@@ -99,10 +99,6 @@ namespace UnityEngine {
 		public static int Range (int min, int max) => max > min ? random.Next(min, max) : min;
 	}
 
-	public static class Mathf {
-		public static int RoundToInt (float f) => (int)Math.Round(f);
-	}
-
 	public static class Debug {
 		public static void Log (object message) => Console.WriteLine(message);
 	}
