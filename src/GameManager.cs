@@ -130,11 +130,9 @@ public class GameManager : MonoBehaviour
 	//Assigns Current Level using Application Level name
 	void AssignCurrentLevel(){
 		
-		string CurrentLevelName = Application.loadedLevelName;
 		// The scene name must have a five-character prefix followed by digits only, or Substring
 		// or int.Parse throws.
-		string LevelNumbers = CurrentLevelName.Substring(5);
-		CurrentLevel = int.Parse(LevelNumbers);
+		CurrentLevel = int.Parse(Application.loadedLevelName.Substring(5));
 		StaticVariables._currentLevel = CurrentLevel;
 		StaticVariables._nextLevel = CurrentLevel +1;
 		Debug.Log("Curr Level Is _" + CurrentLevel);
@@ -153,8 +151,7 @@ public class GameManager : MonoBehaviour
 	void OnGUI (){
 	
 		
-		string TargetActual = TargetsFinished.ToString () + "/" + LevelTarget.ToString ();
-		CounterText.text = TargetActual;
+		CounterText.text = TargetsFinished + "/" + LevelTarget;
 	
 	
 	}
